@@ -226,14 +226,13 @@ namespace Telviro.Common.Components.ProgramSecurity
       AssemblyName oAssemblyName = oAssembly.GetName();
       System.Version oVersion = oAssemblyName.Version;
       // wersja bieżąca
-      int[] narrProgramVersion = new int[ 4 ]
+      return new int[ 4 ]
       {
         oVersion.Major,
         oVersion.Minor,
         oVersion.Build,
         oVersion.Revision
       };
-      return narrProgramVersion;
     }
     /// <summary>
     /// String z argumentu lub jeżeli jest pusty to domyślny.
@@ -259,8 +258,7 @@ namespace Telviro.Common.Components.ProgramSecurity
       if( m_sLicencePath == null )
         return i_sFileName;
       //
-      string sFileName = string.Format( "{0}\\{1}", this.m_sLicencePath, i_sFileName );
-      return sFileName;
+      return string.Format( "{0}\\{1}", this.m_sLicencePath, i_sFileName );
     }
   }
   // CProgramSecurityData
